@@ -3,6 +3,7 @@
 // attached properties, and property elements such as Grid.RowDefinitions, only place things on
 // screen, which this stand-in does not draw, so it reads past them.
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -51,7 +52,7 @@ namespace System.Windows
         public static void LoadComponent(object component, Uri resourceLocator)
         {
             string[] parts = resourceLocator.OriginalString.TrimStart('/').Split(new string[] { ";component/" }, StringSplitOptions.None);
-            using (IO.Stream s = Assembly.Load(parts[0]).GetManifestResourceStream(parts[1]))
+            using (Stream s = Assembly.Load(parts[0]).GetManifestResourceStream(parts[1]))
                 Apply(component, XElement.Load(s), component);
         }
 
